@@ -25,6 +25,7 @@ public class Letras : MonoBehaviour
         // now.
         if(ControlGeneral.singleton.resaltar == true && ControlGeneral.singleton.GetLetraActual() == letra){
             imagen.sprite = imagenResaltado;
+            resaltado = true;
         }
     }
 
