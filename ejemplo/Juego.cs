@@ -54,8 +54,8 @@ namespace Ejemplo
                 ui.miBoton = Boton(ui.gameObject, ui.CargarNivel);
                 ui.miBoton.interactable = false;
                 ui.imagenEstrellas = Nuevo("Estrellas" + n, ui.gameObject).AddComponent<Image>();
-                ui.imCandado = Nuevo("Candado" + n, ui.gameObject).AddComponent<Image>().gameObject;
-                ui.imCandado.GetComponent<Image>().sprite = new Sprite { name = "candado" };
+                ui.imCandado = Nuevo("Candado" + n, ui.gameObject);
+                ui.imCandado.AddComponent<Image>().sprite = new Sprite { name = "candado" };
                 ui.txtNivel = Texto("NumeroNivel" + n, ui.gameObject);
                 ui.txtNivel.gameObject.SetActive(false);
             }

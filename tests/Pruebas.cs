@@ -58,10 +58,11 @@ public class Pruebas
         while (General.enCarrera) Atrapar(General.GetLetraActual());
     }
 
+    /// <summary>Completes this word and the rest of the level.</summary>
     static void GanarNivel()
     {
         CompletarPalabra();
-        for (int i = 1; i < Nivel.miConfiguracion.Palabras.Length; i++)
+        while (Nivel.indice < Nivel.miConfiguracion.Palabras.Length - 1)
         {
             Pulsar("Siguiente");
             Engine.Step();
@@ -173,13 +174,7 @@ public class Pruebas
         Assert.Equal(Nivel.miConfiguracion.Palabras[1].definicion, Texto("Definicion").text);
 
         Pulsar("Iniciar");
-        CompletarPalabra();
-        Pulsar("Siguiente");
-        Engine.Step();
-        Pulsar("Iniciar");
-        CompletarPalabra();
-        Pulsar("Siguiente");
-        Engine.Step();
+        GanarNivel();
         int letras = Nivel.miConfiguracion.Palabras.Sum(p => p.palabra.Length);
         Assert.Equal("3 estrellas", Uno<VictoriaNivel>().imgEstrellas.sprite.name);
         Assert.Equal(letras.ToString(), Texto("DineroGanado").text);
