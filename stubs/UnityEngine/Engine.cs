@@ -77,8 +77,8 @@ namespace UnityEngine
             (keys, pressed) = (pressed, keys);
             pressed.Clear();
             Triggers();
-            var live = objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
-            foreach (var b in live.Where(b => !b.started && Runs(b)).ToList()) { b.started = true; Call(b, "Start"); }
+            var live = Object.FindObjectsOfType<MonoBehaviour>();
+            foreach (var b in live) if (!b.started && Runs(b)) { b.started = true; Call(b, "Start"); }
             foreach (var b in live) if (b.started && Runs(b)) Call(b, "Update");
             foreach (var t in timers.Where(t => t.time <= Time.time).ToList())
             {
@@ -215,7 +215,7 @@ namespace UnityEngine
         /// one of the two objects has a Rigidbody2D.</summary>
         static void Triggers()
         {
-            var cols = objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider2D>()).Where(c => c.enabled).ToList();
+            var cols = Object.FindObjectsOfType<Collider2D>().Where(c => c.enabled).ToList();
             var now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < cols.Count; i++)
                 for (int j = i + 1; j < cols.Count; j++)
