@@ -108,9 +108,9 @@ public class ControlGeneral : MonoBehaviour
             velocidad = Mathf.Lerp(velocidad, velocidadObjetivo, velocidadAceleracion/100);
         }
 
-        // Volume goes from 0 dB at full speed toward -75 dB at a standstill; a zero target divides
-        // by zero.
-        float volumen = (1-(velocidad/velocidadObjetivo)) * -75;
+        // Volume goes from 0 dB at full speed toward -75 dB at a standstill; a zero target counts
+        // as a standstill.
+        float volumen = velocidadObjetivo == 0 ? -75 : (1-(velocidad/velocidadObjetivo)) * -75;
         volumen = Mathf.Lerp(volumen, 0, -78);
 
         if(enCarrera == false){
@@ -193,6 +193,7 @@ public class ControlGeneral : MonoBehaviour
     public void ActivarNoErrores(){
         noErrores = true;
         Cronometro.singleton.Activar(tiempoNoErrores);
+        CancelInvoke("DesactivarNoErrores");
         Invoke("DesactivarNoErrores", tiempoNoErrores);
     }
 

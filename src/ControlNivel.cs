@@ -58,10 +58,9 @@ public class ControlNivel : MonoBehaviour
                     letrasAyudadas[i] = miConfiguracion.Palabras[indice].palabra[i].ToString();
                 }
 
-                // Checks the digits seen so far as text, so position 1 is taken as seen once 12
-                // was added.
-                if(i == mostrar && !revisados.Contains(mostrar.ToString())){
-                    revisados += mostrar.ToString();
+                // Keeps the positions seen so far as text, each between commas.
+                if(i == mostrar && !revisados.Contains("," + mostrar + ",")){
+                    revisados += "," + mostrar + ",";
                     palabra += miConfiguracion.Palabras[indice].palabra[i];
 
                     letrasAyudadas[i] = miConfiguracion.Palabras[indice].palabra[i].ToString();

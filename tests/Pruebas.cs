@@ -234,6 +234,7 @@ public class Pruebas
     public void ItemsSeGastanYActuan()
     {
         for (int i = 0; i < 4; i++) PlayerPrefs.SetInt("item" + i, 1);
+        PlayerPrefs.SetInt("item2", 2);
         Correr();
         Assert.Equal("1", Texto("CantidadItem0").text);
         Assert.False(Boton("Item4").interactable);
@@ -269,7 +270,10 @@ public class Pruebas
         Assert.True(cronometro.miSlider.gameObject.activeSelf);
         Engine.Run(General.tiempoNoErrores / 2);
         Assert.InRange(cronometro.miSlider.value, 0.4f, 0.6f);
+        Pulsar("Item2");
         Engine.Run(General.tiempoNoErrores / 2 + 0.1f);
+        Assert.True(General.noErrores);
+        Engine.Run(General.tiempoNoErrores / 2);
         Assert.False(General.noErrores);
         Assert.False(cronometro.miSlider.gameObject.activeSelf);
 
