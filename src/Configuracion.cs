@@ -27,7 +27,7 @@ public class Configuracion : ScriptableObject {
             nPala.definicion = lineasBaneadas[2];
             // One hint per three letters plus one, e.g. a 7-letter word gets 3; positions can
             // repeat.
-            nPala.ayudas = new int[Mathf.FloorToInt(nPala.palabra.Length/3) + 1];
+            nPala.ayudas = new int[nPala.palabra.Length/3 + 1];
             for(int j=0; j<nPala.ayudas.Length; j++){
                 nPala.ayudas[j] = Random.Range(0, nPala.palabra.Length);
             }

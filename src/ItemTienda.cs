@@ -14,7 +14,7 @@ public class ItemTienda : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        txtCosto.text = string.Empty + costo.ToString("0");
+        txtCosto.text = costo.ToString("0");
         MyUpdate();
     }
 

@@ -51,6 +51,6 @@ public class Spawneador : MonoBehaviour
     }
 
     public void SpawnItem(int cual){
-        GameObject objetoItem = Instantiate(items[cual], posiciones[Random.Range(0, posiciones.Length)].position, Quaternion.identity);
+        Instantiate(items[cual], posiciones[Random.Range(0, posiciones.Length)].position, Quaternion.identity);
     }
 }

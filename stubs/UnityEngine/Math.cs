@@ -40,7 +40,6 @@ namespace UnityEngine
         public static float Abs(float f) => System.Math.Abs(f);
         public static float Clamp01(float t) => t < 0 ? 0 : t > 1 ? 1 : t;
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
-        public static int FloorToInt(float f) => (int)System.Math.Floor(f);
         public static int Clamp(int value, int min, int max) => value < min ? min : value > max ? max : value;
         public static int Max(int a, int b) => System.Math.Max(a, b);
     }
