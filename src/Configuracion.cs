@@ -21,10 +21,10 @@ public class Configuracion : ScriptableObject {
             PalabraNivel nPala = new PalabraNivel();
             // Index 0 is the word, 1 the synonym, 2 the definition; an entry without both
             // parentheses has fewer parts and throws.
-            string[] lineasBaneadas = sLinea.Split('$');
-            nPala.palabra = lineasBaneadas[0].ToUpper();
-            nPala.sinonimo = lineasBaneadas[1];
-            nPala.definicion = lineasBaneadas[2];
+            string[] partes = sLinea.Split('$');
+            nPala.palabra = partes[0].ToUpper();
+            nPala.sinonimo = partes[1];
+            nPala.definicion = partes[2];
             // One hint per three letters plus one, e.g. a 7-letter word gets 3; positions can
             // repeat.
             nPala.ayudas = new int[nPala.palabra.Length/3 + 1];

@@ -164,10 +164,10 @@ public class ControlGeneral : MonoBehaviour
             imgItem.sprite = imagenes[item];
 
             print(4);
-            int item1 = PlayerPrefs.GetInt("item"+item.ToString(), 0);
-            item1++;
+            int cantidad = PlayerPrefs.GetInt("item"+item.ToString(), 0);
+            cantidad++;
             print(5);
-            PlayerPrefs.SetInt("item"+item.ToString(), item1);
+            PlayerPrefs.SetInt("item"+item.ToString(), cantidad);
 
             ActualizartextosItems();
             print(6);
