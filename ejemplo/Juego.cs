@@ -60,7 +60,7 @@ namespace Ejemplo
                 ui.txtNivel.gameObject.SetActive(false);
             }
             Mostrador("Dinero", null, "dinero");
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < nombresItems.Length; i++)
             {
                 var tienda = Nuevo("Tienda" + i).AddComponent<ItemTienda>();
                 tienda.item = i;
@@ -159,7 +159,7 @@ namespace Ejemplo
             limite.AddComponent<Collider2D>().size = new Vector2(5, 0.5f);
             limite.AddComponent<Rigidbody2D>();
 
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < nombresItems.Length; i++)
             {
                 int cual = i;
                 var item = Nuevo("Item" + i).AddComponent<BotonUIItem>();
